@@ -3,7 +3,6 @@ using System.Windows.Navigation;
 using Microsoft.Phone.Controls;
 using System.Windows.Controls;
 using Microsoft.Phone.Tasks;
-using Microsoft.Phone.Info;
 
 namespace WP7.HebrewKeyboard.Client
 {

@@ -3,18 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media;
-using System.Windows.Media.Animation;
 using System.Device.Location;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Shell;
-using System.Windows.Threading;
 using Microsoft.Advertising.Mobile.UI;
 using System.IO.IsolatedStorage;
 using WP7.Keyboard;
-using WP7.Keyboard.Controls.Settings;
 using WP7.LatinKeyboard;
 using Microsoft.Phone.Tasks;
 
@@ -37,6 +33,8 @@ namespace WP7.HebrewKeyboard.Client
             InitializeComponent();
             latinKeyboard = new WP7.LatinKeyboard.LatinKeyboard();
             heKeyboard = this.Keyboard.Keyboard;
+            heKeyboard.Clicked += heKeyboard_clicked;
+            latinKeyboard.Clicked += heKeyboard_clicked;
 
             // Layout is set in code per orientation because the controls share one StackPanel with
             // fixed sizes. Landscape widens everything to 656 and shortens the message boxes to 81
@@ -137,8 +135,8 @@ namespace WP7.HebrewKeyboard.Client
         }
         protected override void OnNavigatedTo(System.Windows.Navigation.NavigationEventArgs e)
         {
-            // Ads are created only for trial licences. In the paid branch adControl stays null,
-            // and the Unloaded and PositionChanged handlers meet that null.
+            // Ads and the location watcher are created only for trial licences. In the paid branch
+            // adControl stays null, and the Unloaded handler meets that null.
             if (CheckIsTrial()) //if its a trial then only shows ad
             {
                 adControl = new AdControl(AppID, AdUnitID, AdModel.Contextual, true);
@@ -146,6 +144,9 @@ namespace WP7.HebrewKeyboard.Client
                 adControl.Height = 80;
                 AdControl.TestMode = false;
                 spAd.Children.Add(adControl);
+                gcw = new GeoCoordinateWatcher();
+                gcw.PositionChanged += gcw_PositionChanged;
+                gcw.Start();
             }
             else
             {

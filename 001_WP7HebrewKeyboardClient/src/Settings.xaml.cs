@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Navigation;
-using System.Windows.Resources;
 using Microsoft.Phone.Controls;
 using System.IO.IsolatedStorage;
 
