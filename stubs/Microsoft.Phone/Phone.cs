@@ -162,9 +162,12 @@ namespace System.Device.Location
 
 namespace System.IO.IsolatedStorage
 {
-    // The app's settings, kept as strings in a file under the user's local application data.
+    // The app's settings, kept as strings in a file under the user's local application data. Read
+    // once for each start of the app, written on each change.
     public class IsolatedStorageSettings
     {
+        private static IsolatedStorageSettings applicationSettings;
+        private readonly Application application = Application.Current;
         private readonly string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify),
             Application.Current.GetType().Assembly.GetName().Name, "ApplicationSettings.json");
         private readonly Dictionary<string, string> values;
@@ -174,7 +177,14 @@ namespace System.IO.IsolatedStorage
             values = File.Exists(path) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(path)) : new Dictionary<string, string>();
         }
 
-        public static IsolatedStorageSettings ApplicationSettings => new IsolatedStorageSettings();
+        public static IsolatedStorageSettings ApplicationSettings
+        {
+            get
+            {
+                if (applicationSettings?.application != Application.Current) applicationSettings = new IsolatedStorageSettings();
+                return applicationSettings;
+            }
+        }
 
         public bool Contains(string key) => values.ContainsKey(key);
 
