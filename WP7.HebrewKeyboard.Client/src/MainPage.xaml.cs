@@ -33,8 +33,8 @@ namespace WP7.HebrewKeyboard.Client
             InitializeComponent();
             latinKeyboard = new WP7.LatinKeyboard.LatinKeyboard();
             heKeyboard = this.Keyboard.Keyboard;
-            heKeyboard.Clicked += heKeyboard_clicked;
-            latinKeyboard.Clicked += heKeyboard_clicked;
+            heKeyboard.Clicked += Keyboard_Clicked;
+            latinKeyboard.Clicked += Keyboard_Clicked;
 
             // Layout is set in code per orientation because the controls share one StackPanel with
             // fixed sizes. Landscape widens everything to 656 and shortens the message boxes to 81
@@ -240,7 +240,7 @@ namespace WP7.HebrewKeyboard.Client
         }
 
         // update reversed message
-        private void heKeyboard_clicked(object sender, EventArgs e)
+        private void Keyboard_Clicked(object sender, EventArgs e)
         {
             // Both display boxes always receive the same reversed text, whichever one is visible.
             // Toggling CopyPaste therefore needs no recomputation.
@@ -341,10 +341,10 @@ namespace WP7.HebrewKeyboard.Client
             return isTrial;
         }
 
-        private void txtMessage_LostFocus(object sender, RoutedEventArgs e)
+        private void txtMessage_KeyUp(object sender, RoutedEventArgs e)
         {
-            // This is wired to KeyUp, not LostFocus. The shown text is reversed back into typed
-            // order. Each '\r' becomes a space, because the reversal adds '\r' after every line.
+            // The shown text is reversed back into typed order. Each '\r' becomes a space, because
+            // the reversal adds '\r' after every line.
             this.Keyboard.OutputControl.Text = RTL.ReverseLengthyMultilineText(txtMessage.Text.Replace('\r', ' '), true, false, false);
 
         }
