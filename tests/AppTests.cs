@@ -66,7 +66,7 @@ namespace WP7.HebrewKeyboard.Tests
             Host.Main();
             string screen = output.ToString();
             Assert.Contains("MainPage", screen);
-            Assert.Contains("Button #button1 \"Clear\"", screen);
+            Assert.Contains("Button #btnClear \"Clear\"", screen);
             Assert.Contains("app bar: email, sms, search, en | menu: buy, settings, about", screen);
             Assert.Equal("ض", IsolatedStorageSettings.ApplicationSettings["msg"]);
             Assert.Equal(new[] { 12, 11, 10, 6, 2 }, Rows(Start()));

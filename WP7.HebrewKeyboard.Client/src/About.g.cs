@@ -7,12 +7,12 @@ namespace WP7.HebrewKeyboard.Client
 {
     public partial class About
     {
-        internal HyperlinkButton hyperlinkButton1;
+        internal HyperlinkButton lnkSupport;
 
         public void InitializeComponent()
         {
             Application.LoadComponent(this, new Uri("/WP7.HebrewKeyboard.Client;component/About.xaml", UriKind.Relative));
-            hyperlinkButton1 = (HyperlinkButton)FindName("hyperlinkButton1");
+            lnkSupport = (HyperlinkButton)FindName("lnkSupport");
         }
     }
 }

@@ -14,7 +14,7 @@ namespace WP7.HebrewKeyboard.Client
             InitializeComponent();
         }
 
-        private void button1_Click(object sender, RoutedEventArgs e)
+        private void btnOK_Click(object sender, RoutedEventArgs e)
         {
             // Returns to the page that opened this one; there is no fixed target.
             NavigationService.GoBack();
@@ -24,7 +24,7 @@ namespace WP7.HebrewKeyboard.Client
         {
             // The support address is read from the hyperlink's displayed text, so changing that
             // text changes the recipient.
-            new EmailComposeTask { To = hyperlinkButton1.Content.ToString(), Subject = "TextIt Arabic V1.1 Support"}.Show();
+            new EmailComposeTask { To = lnkSupport.Content.ToString(), Subject = "TextIt Arabic V1.1 Support"}.Show();
         }
 
          private void webpage_Click(object sender, RoutedEventArgs e)

@@ -11,7 +11,7 @@ namespace WP7.HebrewKeyboard.Client
         internal StackPanel spAd;
         internal TextBlock txtMessage1;
         internal KeyboardScreenControl Keyboard;
-        internal Button button1;
+        internal Button btnClear;
         internal TextBox txtMessage;
 
         public void InitializeComponent()
@@ -20,7 +20,7 @@ namespace WP7.HebrewKeyboard.Client
             spAd = (StackPanel)FindName("spAd");
             txtMessage1 = (TextBlock)FindName("txtMessage1");
             Keyboard = (KeyboardScreenControl)FindName("Keyboard");
-            button1 = (Button)FindName("button1");
+            btnClear = (Button)FindName("btnClear");
             txtMessage = (TextBox)FindName("txtMessage");
         }
     }

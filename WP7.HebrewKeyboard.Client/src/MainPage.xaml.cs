@@ -47,8 +47,8 @@ namespace WP7.HebrewKeyboard.Client
                     this.spAd.Width = 656;
                     this.spAd.VerticalAlignment = VerticalAlignment.Top;
                     
-                    this.button1.HorizontalAlignment = HorizontalAlignment.Left;
-                    this.button1.VerticalAlignment = VerticalAlignment.Top;
+                    this.btnClear.HorizontalAlignment = HorizontalAlignment.Left;
+                    this.btnClear.VerticalAlignment = VerticalAlignment.Top;
                     this.txtMessage.HorizontalAlignment = HorizontalAlignment.Left;
                     this.txtMessage.Height = 81;
                     this.txtMessage.Width = 656;
@@ -69,9 +69,9 @@ namespace WP7.HebrewKeyboard.Client
                     this.spAd.Width = 480;
                     this.spAd.VerticalAlignment = VerticalAlignment.Top;
 
-                    this.button1.HorizontalAlignment = HorizontalAlignment.Left;
-                    this.button1.VerticalAlignment = VerticalAlignment.Top;
-                     this.button1.Margin = new Thickness(-21, 337, 0, 0);
+                    this.btnClear.HorizontalAlignment = HorizontalAlignment.Left;
+                    this.btnClear.VerticalAlignment = VerticalAlignment.Top;
+                     this.btnClear.Margin = new Thickness(-21, 337, 0, 0);
                      this.txtMessage.HorizontalAlignment = HorizontalAlignment.Left;
                     this.txtMessage.VerticalAlignment = VerticalAlignment.Top;
                     this.txtMessage.Margin = new Thickness(0, 86, 0, 0);
@@ -267,7 +267,7 @@ namespace WP7.HebrewKeyboard.Client
 
         #endregion
 
-        private void button1_Click(object sender, RoutedEventArgs e)
+        private void btnClear_Click(object sender, RoutedEventArgs e)
         {
             this.txtMessage.Text = "";
             this.txtMessage1.Text = "";

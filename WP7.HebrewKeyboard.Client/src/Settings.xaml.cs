@@ -22,7 +22,7 @@ namespace WP7.HebrewKeyboard.Client
             lblFontSize.FontSize = FontSizeSlider.Value;
         }
 
-        private void SettingsPage_Loaded_1(object sender, RoutedEventArgs e)
+        private void SettingsPage_Loaded(object sender, RoutedEventArgs e)
         {
 
         }
