@@ -14,7 +14,7 @@ namespace WP7.LatinKeyboard
         {
 
 
-            var latinKeyboard = new global::WP7.Keyboard.KeyboardMapping.KeyboardContext
+            var keyboardContext = new WP7.Keyboard.KeyboardMapping.KeyboardContext
                                     {
                                         // Each mapping's first argument is a zero-based row index,
                                         // so every index used below must be less than this count;
@@ -24,36 +24,36 @@ namespace WP7.LatinKeyboard
 
             // Keys are added in left-to-right order within each row, so reordering these lines
             // reorders the keys on screen.
-            latinKeyboard.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(0, "q"));
-            latinKeyboard.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(0, "w"));
-            latinKeyboard.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(0, "e"));
-            latinKeyboard.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(0, "r"));
-            latinKeyboard.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(0, "t"));
-            latinKeyboard.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(0, "y"));
-            latinKeyboard.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(0, "u"));
-            latinKeyboard.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(0, "i"));
-            latinKeyboard.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(0, "o"));
-            latinKeyboard.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(0, "p"));
+            keyboardContext.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(0, "q"));
+            keyboardContext.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(0, "w"));
+            keyboardContext.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(0, "e"));
+            keyboardContext.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(0, "r"));
+            keyboardContext.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(0, "t"));
+            keyboardContext.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(0, "y"));
+            keyboardContext.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(0, "u"));
+            keyboardContext.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(0, "i"));
+            keyboardContext.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(0, "o"));
+            keyboardContext.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(0, "p"));
             // Row 1 holds 9 keys, one fewer than row 0.
-            latinKeyboard.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(1, "a"));
-            latinKeyboard.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(1, "s"));
-            latinKeyboard.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(1, "d"));
-            latinKeyboard.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(1, "f"));
-            latinKeyboard.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(1, "g"));
-            latinKeyboard.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(1, "h"));
-            latinKeyboard.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(1, "j"));
-            latinKeyboard.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(1, "k"));
-            latinKeyboard.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(1, "l"));
+            keyboardContext.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(1, "a"));
+            keyboardContext.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(1, "s"));
+            keyboardContext.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(1, "d"));
+            keyboardContext.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(1, "f"));
+            keyboardContext.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(1, "g"));
+            keyboardContext.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(1, "h"));
+            keyboardContext.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(1, "j"));
+            keyboardContext.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(1, "k"));
+            keyboardContext.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(1, "l"));
             // Row 2 holds 7 keys, z through m.
-            latinKeyboard.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(2, "z"));
-            latinKeyboard.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(2, "x"));
-            latinKeyboard.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(2, "c"));
-            latinKeyboard.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(2, "v"));
-            latinKeyboard.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(2, "b"));
-            latinKeyboard.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(2, "n"));
-            latinKeyboard.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(2, "m"));
+            keyboardContext.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(2, "z"));
+            keyboardContext.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(2, "x"));
+            keyboardContext.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(2, "c"));
+            keyboardContext.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(2, "v"));
+            keyboardContext.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(2, "b"));
+            keyboardContext.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(2, "n"));
+            keyboardContext.KeyboardMapping.Add(new WP7.Keyboard.KeyboardMapping.KeyMapping(2, "m"));
 
-            return latinKeyboard;
+            return keyboardContext;
         }
     }
 }
