@@ -116,7 +116,7 @@ namespace WP7.HebrewKeyboard.Client
         private void CompleteInitializePhoneApplication(object sender, System.Windows.Navigation.NavigationEventArgs e)
         {
             // Set the root visual to allow the application to render
-            if ((RootVisual != RootFrame))
+            if (RootVisual != RootFrame)
             RootVisual = RootFrame;
 
             // Remove this handler since it is no longer needed

@@ -280,9 +280,8 @@ namespace WP7.HebrewKeyboard.Client
         public static bool IsDarkTheme()
         {
             // The theme resource is a Visibility, not a bool. Visible means the dark theme.
-            bool isDark = Visibility.Visible ==
+            return Visibility.Visible ==
                 (Visibility)Application.Current.Resources["PhoneDarkThemeVisibility"];
-            return isDark;
         }
 
         protected override void OnNavigatedFrom(System.Windows.Navigation.NavigationEventArgs e)

@@ -59,15 +59,15 @@ namespace WP7.HebrewKeyboard.Client
 
         private static string ReverseLine(List<string> words, bool isArabic, bool isFromRTL)
         {
-            var sb = new List<string>(words.Count);
+            var reversed = new List<string>(words.Count);
             for (int i = words.Count - 1; i > -1; i--)
             {
-                sb.Add(ReverseWord(words[i], isArabic, isFromRTL));
+                reversed.Add(ReverseWord(words[i], isArabic, isFromRTL));
             }
 
             // Lines are joined with a space. "\r12.5%" becomes "%12.5\r", so two lines give "...\r
             // ...\r".
-            return string.Join(" ", sb.ToArray());
+            return string.Join(" ", reversed.ToArray());
         }
 
         public static string ReverseWord(string word, bool isArabic, bool isFromRTL)
